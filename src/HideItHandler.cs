@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class HideItHandler : MonoBehaviour {
+	public void HideMe() {
+		transform.renderer.enabled = false;
+	}
+}
