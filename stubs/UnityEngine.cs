@@ -401,9 +401,12 @@ public static class Engine {
 		PlayerPrefs.values.Clear();
 		Time.time = 0;
 		AudioListener.volume = 1;
+		Input.compass.enabled = true;
+		Screen.sleepTimeout = 0;
 		Application.loadedLevel = -1;
 		Application.loadedLevelName = Application.openedURL = null;
 		Application.quitRequested = false;
+		AdvertiseController.buildTypePreference = null;
 		AdvertiseController.bigAdShown = false;
 		OpenFeintController.initialized = false;
 	}
