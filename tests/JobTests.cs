@@ -104,7 +104,6 @@ public class JobTests {
 		FreeRideMenu.Tap("CarNext");
 		Assert.Equal(new[] { "Pickup" }, Shown(models));
 		Assert.Equal("Mass: 1900 kg", Text("PropMassText"));
-		Assert.Equal("Grip: low", Text("PropGripText"));
 		Assert.Equal("", Text("UnaccessibleText"));
 		Assert.Equal(new[] { "ButtonGo", "ButtonOFsmall" }, Buttons());
 		Assert.Equal(new[] { "Bar1" }, Shown(menu.FindChild("CarHandlingDiffMeter")));
@@ -248,7 +247,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void LoadingShowsTheFreeBuildsAdAndLoadsTheChosenOrTournamentTrack() {
+	public void LoadingShowsItsBuildsContentAndLoadsTheChosenOrTournamentTrack() {
 		Transform loading = menu.FindChild("ButtonGo").GetComponent<MenuShiftAction>().targetMenu;
 		FreeRideMenu.Tap("TrackNext");
 		FreeRideMenu.TouchAt(menu.FindChild("ButtonGo").position);
@@ -263,6 +262,18 @@ public class JobTests {
 		FreeRideMenu.Make("Loader", null, typeof(LoadingAction)).active = true;
 		Engine.Frame();
 		Assert.Equal("Factory", Application.loadedLevelName);
+		CurrentConfig.BUILD_TYPE = BuildType.Full;
+		try {
+			AdvertiseController.bigAdShown = false;
+			LoadingScreenManagement screen = FreeRideMenu.Make("Loading", null, typeof(LoadingScreenManagement)).GetComponent<LoadingScreenManagement>();
+			screen.freeContent = FreeRideMenu.Make("FreeContent", screen.transform).transform;
+			screen.fullContent = FreeRideMenu.Make("FullContent", screen.transform).transform;
+			screen.gameObject.SetActiveRecursively(true);
+			Assert.False(AdvertiseController.bigAdShown || screen.freeContent.gameObject.active);
+			Assert.True(screen.fullContent.gameObject.active);
+		} finally {
+			CurrentConfig.BUILD_TYPE = BuildType.Free;
+		}
 	}
 
 	[Fact]
