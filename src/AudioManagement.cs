@@ -60,8 +60,8 @@ public class AudioManagement : GenericAction {
 				ratio = 0;
 			}
 
-			// Music goes through the camera's AudioSource, while effects use the global listener
-			// volume.
+			// Music goes through the camera's AudioSource, effects through their own sources, since the
+			// global listener volume would lower the music too.
 			Camera.main.audio.volume = ratio;
 			currentConfig.musicVolume = ratio;
 			
@@ -75,7 +75,7 @@ public class AudioManagement : GenericAction {
 				ratio = 0;
 			}
 
-			AudioListener.volume = ratio;
+			audio.volume = ratio;
 			currentConfig.fxVolume = ratio;
 			
 			SetToRatio(fxVolumeBar,fxCollider,ratio);

@@ -168,7 +168,8 @@ public class JobTests {
 		Assert.Equal(0.55f, bar.uv[1].x, 4);
 		FreeRideMenu.TouchAt(new Vector3(1.8f, -5.5f, 10));
 		Engine.Frame();
-		Assert.Equal(0f, AudioListener.volume);
+		Assert.Equal(0f, sound.audio.volume);
+		Assert.Equal(0.25f, Camera.main.audio.volume * AudioListener.volume, 4);
 		Assert.Equal(0f, Config.fxVolume);
 		Assert.True(sound.audio.isPlaying);
 	}
