@@ -29,6 +29,7 @@ public class AudioManagement : GenericAction {
 
 		SetToRatio(musicVolumeBar,musicCollider,currentConfig.musicVolume); //set it to the stored music volume
 		SetToRatio(fxVolumeBar,fxCollider,currentConfig.fxVolume); //same as above
+		audio.volume = currentConfig.fxVolume; //the sample plays at the stored effects volume
 	}
 
 	// Update is called once per frame

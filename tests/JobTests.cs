@@ -157,8 +157,10 @@ public class JobTests {
 			col.GetComponent<BoxCollider>().size = new Vector3(4, 1, 1);
 		}
 		sound.gameObject.AddComponent<AudioManagement>();
+		Config.fxVolume = 0.5f;
 		sound.gameObject.SetActiveRecursively(true);
 		Engine.Frame();
+		Assert.Equal(0.5f, sound.audio.volume);
 		FreeRideMenu.TouchAt(new Vector3(1, -4, 10));
 		Engine.Frame();
 		Mesh bar = sound.FindChild("MusicVolumeBar").GetComponent<MeshFilter>().mesh;
