@@ -10,9 +10,9 @@ public abstract class GenericAction : MonoBehaviour {
 	/// without checking.
 	/// </summary>
 	public void Start() {
-		GameObject gameObject = GameObject.Find("CurrentConfigHolder");
-		if(gameObject != null) {
-			currentConfig = gameObject.GetComponent<CurrentConfig>();
+		GameObject holder = GameObject.Find("CurrentConfigHolder");
+		if(holder != null) {
+			currentConfig = holder.GetComponent<CurrentConfig>();
 		}
 	}
 }

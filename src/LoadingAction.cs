@@ -4,9 +4,9 @@ public class LoadingAction : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		GameObject gameObject = GameObject.Find("CurrentConfigHolder");
+		GameObject holder = GameObject.Find("CurrentConfigHolder");
 		
-		CurrentConfig currentConfig = gameObject.GetComponent(typeof(CurrentConfig)) as CurrentConfig;
+		CurrentConfig currentConfig = holder.GetComponent(typeof(CurrentConfig)) as CurrentConfig;
 		
 		// Tournament mode loads the track of the current phase, ignoring the track chosen in free
 		// play.
