@@ -32,10 +32,10 @@ public class CarManagement : ContentManagement {
 			}
 		}
 		
-		foreach (Transform plateName in transform.FindChild("CarPlates")) {
+		foreach (Transform plate in transform.FindChild("CarPlates")) {
 			
 			// A plate is shown only when its name is "Plate" plus the current car's name.
-			plateName.renderer.enabled = (plateName.name == "Plate"+currentConfig.car.ToString());
+			plate.renderer.enabled = (plate.name == "Plate"+currentConfig.car.ToString());
 		}
 	}
 

@@ -38,9 +38,9 @@ public class ChooseCarAction : ClickableGenericAction {
 	void Awake () {
 		carManagementScript = transform.parent.GetComponent(typeof(CarManagement)) as CarManagement;
 
-		Transform test = transform.root.FindChild("FreeChooseTrack");
-		if(test != null) {
-			trackManagementScript = test.GetComponent(typeof(TrackManagement)) as TrackManagement;
+		Transform trackChooser = transform.root.FindChild("FreeChooseTrack");
+		if(trackChooser != null) {
+			trackManagementScript = trackChooser.GetComponent(typeof(TrackManagement)) as TrackManagement;
 		}
 	}
 

@@ -35,11 +35,11 @@ public class ChooseTrackAction : ClickableGenericAction {
 
 	public override void ExecuteAction() {
 		// The modulo uses the enum count, so TRACK_CYCLE has to list every Track exactly once.
-		int noOfTrackBrands = System.Enum.GetValues(typeof(Track)).Length;
+		int noOfTracks = System.Enum.GetValues(typeof(Track)).Length;
 		if(fwd) {
-			currentConfig.track = TRACK_CYCLE[(getCycleIndex+1)%noOfTrackBrands];
+			currentConfig.track = TRACK_CYCLE[(getCycleIndex+1)%noOfTracks];
 		} else {
-			currentConfig.track = TRACK_CYCLE[(getCycleIndex-1+noOfTrackBrands)%noOfTrackBrands];
+			currentConfig.track = TRACK_CYCLE[(getCycleIndex-1+noOfTracks)%noOfTracks];
 		}
 		trackManagementScript.ShowCorrectTrack();
 		trackManagementScript.ShowTrackRecordDisplay();

@@ -70,11 +70,11 @@ public class CurrentTournamentDisplay : GenericAction {
 			
 			int counter = 0;
 			
-			foreach(int aa in standingIndices) {
-				string pilot = tour.drivers[aa].name;
+			foreach(int driverIndex in standingIndices) {
+				string pilot = tour.drivers[driverIndex].name;
 				// Names are cut to 20 characters so the standings column keeps its width.
 				driverDisplay += (++counter)+". "+((pilot.Length > 20) ? pilot.Substring(0,20) : pilot)+"\n";
-				pointsDisplay += tour.results[aa].points+"\n";
+				pointsDisplay += tour.results[driverIndex].points+"\n";
 			}
 
 			if(tour.PlayerWon()) {
