@@ -34,9 +34,8 @@ public class ChangeDiffAction : ClickableGenericAction {
 	}
 
 	void SetExplanationText() {
-		// Value 0 is taken as the easiest level; anything other than 0 and Medium gets the hardest
-		// text.
-		if((int)currentConfig.difficulty == 0) {
+		// Anything other than Easy and Medium gets the hardest text.
+		if(currentConfig.difficulty == Difficulty.Easy) {
 			diffExplanation.text = "No drift. Repositioning.\nNo obstacles. Bounds help.";
 		} else if (currentConfig.difficulty == Difficulty.Medium) {
 			diffExplanation.text = "Light drift. Repositioning.\nOne obstacle. Bounds help.";

@@ -50,8 +50,8 @@ public class CreditsScroll : MonoBehaviour {
 			
 			foreach(Transform credit in transform) {
 				//deal with the fadeouts
-				if(!(credit.position.y > -6 && credit.position.y < -4)) {
-					if(!(credit.position.y > 8 && credit.position.y < 10)) {
+				if(!(credit.position.y > LOWER_BOUND-FADE_MARGIN && credit.position.y < LOWER_BOUND)) {
+					if(!(credit.position.y > UPPER_BOUND && credit.position.y < UPPER_BOUND+FADE_MARGIN)) {
 						continue;
 					}
 				}
@@ -65,7 +65,7 @@ public class CreditsScroll : MonoBehaviour {
 				
 				credit.renderer.material.color = new Color(textColor.r,textColor.g,textColor.b,1.0f-ratio/FADE_MARGIN);
 
-				if(credit.position.y < -4) {
+				if(credit.position.y < LOWER_BOUND) {
 					//uninteractive elements become interactive
 					BoxCollider col = credit.GetComponent(typeof(BoxCollider)) as BoxCollider;
 					if(col) {
