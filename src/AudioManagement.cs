@@ -35,7 +35,6 @@ public class AudioManagement : GenericAction {
 	// Update is called once per frame
 	void Update () {
 		bool pressed = false;
-		bool lifted = false;
 		Vector3 position = Vector3.zero;
 		// Only the first touch and only its Began phase set a value, so dragging does not change
 		// the volume.
@@ -44,8 +43,6 @@ public class AudioManagement : GenericAction {
 			if(t.phase == TouchPhase.Began) {
 				position = t.position;
 				pressed = true;
-			} else if(t.phase == TouchPhase.Ended) {
-				lifted = true;
 			}
 		}
 

@@ -19,7 +19,7 @@ public class MenuBackground : GenericAction {
 					// Set before ExecuteAction so later key presses are blocked until the action
 					// clears the flag.
 					currentConfig.executingMenuAction = true;
-					((returnButton.GetComponent(typeof(MenuShiftAction))) as MenuShiftAction).ExecuteAction();
+					(returnButton.GetComponent(typeof(MenuShiftAction)) as MenuShiftAction).ExecuteAction();
 				} else if(GameObject.Find("ButtonOff") != null) {
 					Application.Quit();
 				}
