@@ -4,8 +4,8 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of shared/JOBS.md, then the rules under them. Each test gets a new world on the
-// stand-in, with the example's free-ride menu built as its scene holds it.
+// One test for each thing the menus do, then the rules under them. Each test gets a new world on
+// the stand-in, with the example's free-ride menu built as its scene holds it.
 public class JobTests {
 	Transform menu;
 
